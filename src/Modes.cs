@@ -86,6 +86,9 @@ public class Modes : MonoBehaviour {
 	void Awake() {
 
 		Configuration.loadMusic();
+		// A level loaded from the menu, or SearchExtreme's next level, starts with no stats left
+		// from an earlier run.
+		Configuration.myPieces = Configuration.myScore = Configuration.myTime = 0;
 		startTimer = false;
 		isPaused = false;
 		Menu.createObjetiveGame();
