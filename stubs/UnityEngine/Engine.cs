@@ -146,7 +146,7 @@ namespace UnityEngine {
 			copy.transform.localRotation = from.localRotation;
 			copy.transform.localScale = from.localScale;
 			foreach(Component c in original.components.Skip(1)){
-				Component clone = (Component)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
+				Component clone = (Component)c.Clone();
 				copy.Attach(clone);
 				if(clone is MonoBehaviour){
 					((MonoBehaviour)clone).started = false;

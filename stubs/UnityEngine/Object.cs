@@ -16,6 +16,11 @@ namespace UnityEngine {
 			return id;
 		}
 
+		// A copy with the same field values, for Instantiate.
+		internal Object Clone(){
+			return (Object)MemberwiseClone();
+		}
+
 		static bool Alive(Object o){
 			return !ReferenceEquals(o, null) && !o.destroyed;
 		}
