@@ -129,15 +129,16 @@ namespace UnityEngine {
 		// A deep copy with children: each component keeps its field values.
 		internal static GameObject Instantiate(GameObject original){
 			List<MonoBehaviour> copies = new List<MonoBehaviour>();
-			GameObject copy = Copy(original, original.name + "(Clone)", copies);
+			GameObject copy = Copy(original, original.name + "(Clone)", null, copies);
 			copy.transform.position = original.transform.position;
 			copy.transform.rotation = original.transform.rotation;
 			foreach(MonoBehaviour script in copies) Awake(script);
 			return copy;
 		}
 
-		static GameObject Copy(GameObject original, string name, List<MonoBehaviour> copies){
+		static GameObject Copy(GameObject original, string name, Transform parent, List<MonoBehaviour> copies){
 			GameObject copy = new GameObject(name);
+			copy.transform.parent = parent;
 			copy.tag = original.tag;
 			copy.layer = original.layer;
 			copy.active = original.active;
@@ -153,12 +154,7 @@ namespace UnityEngine {
 					copies.Add((MonoBehaviour)clone);
 				}
 			}
-			foreach(Transform child in from.children){
-				Transform childCopy = Copy(child.gameObject, child.name, copies).transform;
-				childCopy.parent = copy.transform;
-				childCopy.localPosition = child.localPosition;
-				childCopy.localRotation = child.localRotation;
-			}
+			foreach(Transform child in from.children) Copy(child.gameObject, child.name, copy.transform, copies);
 			return copy;
 		}
 	}
