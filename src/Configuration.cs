@@ -313,10 +313,10 @@ public class Configuration : MonoBehaviour
 		}else{
 			xmlNodeInfo = xmlVisualMemory.SelectSingleNode("//Sceneries/"+scene+"/"+mode);
 			// Survival and SearchExtreme results come from the static fields, not the file;
-			// BestScore here is this run's score.
+			// BestScore here is the best read when the level started.
 			myDictionary.Add("Time",Mathf.RoundToInt(time).ToString());
 			myDictionary.Add("Pieces",pieces.ToString());
-			myDictionary.Add("BestScore",myScore.ToString());
+			myDictionary.Add("BestScore",bestScore.ToString());
 		}
 		return myDictionary;
 	}

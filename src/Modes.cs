@@ -40,9 +40,9 @@ public class Modes : MonoBehaviour {
 		//generar el objeto de muestra para el modo SearchExtreme
 		if(Configuration.mode == "SearchExtreme") {
 
-			// Index 0 and the last figure can never be chosen as the sample, because the upper
-			// bound of the int Range is exclusive.
-			int rand = UnityEngine.Random.Range(1, Figures.Count - 1);
+			// Any figure can be chosen as the sample: the upper bound of the int Range is
+			// exclusive.
+			int rand = UnityEngine.Random.Range(0, Figures.Count);
 			figureSample = Resources.Load("Figures/" + Figures[rand].name.Replace("(Clone)", string.Empty), typeof(GameObject)) as GameObject;
 			// The sample is taken out of the pool, so it cannot also appear as a random figure.
 			Figures.Remove(Figures[rand]);
@@ -298,8 +298,8 @@ public class Modes : MonoBehaviour {
 
 	public static void GenerateFigure(bool savedIndex) {
 		
-		// The int Range excludes its upper bound, so the last entry of Figures is never picked.
-		int rand = UnityEngine.Random.Range(0, Figures.Count - 1);
+		// The int Range excludes its upper bound, so Figures.Count lets every entry be picked.
+		int rand = UnityEngine.Random.Range(0, Figures.Count);
 		GenerateFigure(rand, savedIndex);
 	}
 

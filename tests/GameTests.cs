@@ -117,6 +117,20 @@ public class GameTests : PlayerTest {
 	}
 
 	[Fact]
+	public void TheLastFigureOfTheListCanDrop(){
+		OpenEasy();
+		HashSet<string> dropped = new HashSet<string>();
+		Run("tap buttonStart");
+		for(int round = 0; round < 4; round++){
+			dropped.UnionWith(Figures.Select(BaseName));
+			Run("tap buttonOk", "tap buttonReady");
+			dropped.UnionWith(Figures.Select(BaseName));
+			Run("tap buttonOk", "tap buttonRetry");
+		}
+		Assert.Contains("Figure9", dropped);
+	}
+
+	[Fact]
 	public void ExtremeDoneUnlocksTheNextSceneAndSurvivalThenCredits(){
 		Start(doc => {
 			foreach(string level in new[] { "Easy", "Normal", "Medium", "Hard" }) Set(doc, "//PlayRoom/Normal/" + level + "/@completed", "true");

@@ -20,7 +20,7 @@ public class MenuTests : PlayerTest {
 	public void ScreenUnder1000BothWaysGetsThePhoneBanner(){
 		Start(null, 800, 600);
 		Assert.Equal("AndroidSmartphone", TextureOf("FX3Banner(Clone)"));
-		Assert.Equal(550, Find("FX3Banner(Clone)").guiTexture.pixelInset.y);
+		Assert.Equal(new Rect(0, 550, 320, 50), Find("FX3Banner(Clone)").guiTexture.GetScreenRect());
 	}
 
 	[Fact]

@@ -22,7 +22,7 @@ public class SurvivalSearchTests : PlayerTest {
 		Mark(names, 3);
 		Run("wait 10", "tap buttonOk");
 		Assert.Equal("Time: 130 of 150", Text("buttonTime"));
-		Assert.Equal("Best score: 530 of 530", Text("buttonBestScore"));
+		Assert.Equal("Best score: 530 of 0", Text("buttonBestScore"));
 		Assert.Equal("530", Saved("//PlayRoom/Survival/BestScore"));
 		Run("tap buttonNextLevel");
 		Assert.Equal("Time: 130", Text("buttonTime"));

@@ -106,8 +106,8 @@ namespace UnityEngine {
 			return null;
 		}
 
-		// One object a line, "name [tag=TAG] Component ...": the first is the root, the others its
-		// children. The asset is not in the scene.
+		// One object a line, "name [tag=TAG] [scale=S] Component ...": the first is the root, the
+		// others its children. The asset is not in the scene.
 		static GameObject ReadPrefab(string[] lines){
 			GameObject root = null;
 			foreach(string line in lines.Where(l => l.Trim().Length > 0)){
@@ -115,6 +115,7 @@ namespace UnityEngine {
 				GameObject g = new GameObject(words[0], false);
 				foreach(string word in words.Skip(1)){
 					if(word.StartsWith("tag=")) g.tag = word.Substring(4);
+					else if(word.StartsWith("scale=")) g.transform.localScale = Vector3.one * float.Parse(word.Substring(6), System.Globalization.CultureInfo.InvariantCulture);
 					else g.AddComponent(ComponentType(word));
 				}
 				if(root == null) root = g;
