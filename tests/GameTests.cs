@@ -161,8 +161,7 @@ public class GameTests : PlayerTest {
 
 	[Fact]
 	public void HelpTurnsFourPagesThenGivesTheButtonsBack(){
-		Start();
-		Open("NormalMode", "PlayRoom", "Easy");
+		OpenEasy();
 		Run("tap buttonStart", "tap buttonPause", "tap buttonHelp");
 		Assert.Equal("Press Start and remember the falling figures", Text("backgroundHelp"));
 		Assert.Null(Find("buttonContinue"));
