@@ -15,9 +15,8 @@ public class AutoRotate : MonoBehaviour {
 		if(Configuration.mode=="SearchExtreme"){
 			transform.Rotate(new Vector3(0,1,0)*2,Space.World);
 		}else{
-			// Time.time keeps growing, so the step per frame grows too: after 10 seconds each
-			// frame turns the figure 10 degrees.
-			transform.Rotate(new Vector3(0,1,0)*Time.time,Space.World);
+			// The step per frame is the frame's length, so the figure turns one degree a second.
+			transform.Rotate(new Vector3(0,1,0)*Time.deltaTime,Space.World);
 		}
 	}
 }

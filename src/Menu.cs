@@ -541,6 +541,10 @@ public class Menu : MonoBehaviour
 	//Create menu of select mode.
 	public static void createMenuMain(){
 		
+		// Refreshes the cached screen size before any size below is taken from it. Any layout
+		// built before the first call here uses the size read when the class first loaded.
+		sizeWidth =  Screen.width;
+		sizeHeight = Screen.height;
 		float sizeExit = percentageValue(sizeHeight,15f);
 		float sizeX = sizeWidth/2 + percentageValue(sizeWidth,4.5f);
 		float sizeY = percentageValue(sizeHeight,63f);
@@ -557,13 +561,6 @@ public class Menu : MonoBehaviour
 			key = enu.Current;
 			
 			i.TryGetValue(key, out value);
-			
-			// Refreshes the cached screen size on every mode button. Any layout built before the
-			// first call here, and the return button and exit button built after the loop in this
-			// method, use these values. The static initialisers only read the screen size once,
-			// when the class first loads.
-			sizeWidth =  Screen.width;
-			sizeHeight = Screen.height;
 			
 			GameObject button = new GameObject("button" +key);
 			button.tag = "Button";

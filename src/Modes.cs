@@ -106,10 +106,13 @@ public class Modes : MonoBehaviour {
 			if(time < 1 || isOk) {
 				
 				// In Survival, running out of time ends the run at once and goes to the credits
-				// scene.
+				// scene; a game phase's score is saved first, and nothing more is built on the
+				// scene being unloaded.
 				if(time < 1 && Configuration.mode == "Survival") {
 					SetFinalStats();
+					if(!isPhaseMemory) Configuration.SaveStats();
 					Application.LoadLevel("Credits");
+					return;
 				}
 				
 
@@ -237,9 +240,10 @@ public class Modes : MonoBehaviour {
 			}
 		}
 
-		// Reached only when the enabled figure matches no remaining entry in figuresGenerated; the
-		// negated count is then clamped to zero below, which also clears bestScore.
-		Configuration.myPieces = - figuresGenerated.Count;
+		// Reached only when the enabled figure matches no remaining entry in figuresGenerated: the
+		// pieces counted so far lose the remaining count, clamped to zero below, which also clears
+		// bestScore.
+		Configuration.myPieces -= figuresGenerated.Count;
 		if(Configuration.myPieces < 0) {
 			Configuration.myPieces = 0;
 			Configuration.bestScore = 0;

@@ -76,14 +76,14 @@ public class GameTests : PlayerTest {
 	}
 
 	[Fact]
-	public void AWrongFigureAmongTheMarkedFails(){
+	public void AWrongFigureAmongTheMarkedTakesOffTheOnesLeftAndFails(){
 		OpenEasy();
 		List<string> names = Memorise();
-		Mark(names, 3);
+		Mark(names, 2);
 		Touch(Figures.First(f => !names.Contains(BaseName(f))));
 		Run("tap buttonOk");
 		Assert.Equal("Failed", Text("textResult"));
-		Assert.Equal(0, Configuration.myScore);
+		Assert.Equal("Pieces: 1 of 3", Text("buttonPieces"));
 	}
 
 	[Fact]

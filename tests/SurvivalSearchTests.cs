@@ -33,6 +33,16 @@ public class SurvivalSearchTests : PlayerTest {
 		Assert.Equal("Credits", Engine.sceneName);
 	}
 
+	[Fact]
+	public void SurvivalSavesTheScoreOfTheLevelWhoseTimeRunsOut(){
+		OpenSurvival();
+		Mark(Memorise(), 3);
+		Run("wait 150");
+		Assert.Equal("Credits", Engine.sceneName);
+		Assert.Equal(153, Configuration.myScore);
+		Assert.Equal("153", Saved("//PlayRoom/Survival/BestScore"));
+	}
+
 	[Theory]
 	[InlineData(0, "true")]
 	[InlineData(51, "false")]
