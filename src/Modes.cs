@@ -90,6 +90,8 @@ public class Modes : MonoBehaviour {
 		// from an earlier run.
 		Configuration.myPieces = Configuration.myScore = Configuration.myTime = 0;
 		startTimer = false;
+		// An OK in the frame that ended a Survival run is not carried into the next level.
+		isOk = false;
 		isPaused = false;
 		Menu.createObjetiveGame();
 		Menu.createInitialStats();
