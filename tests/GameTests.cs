@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-11 and 14: a Normal game.
+// A Normal game.
 public class GameTests : PlayerTest {
 	void OpenEasy(){
 		Start();

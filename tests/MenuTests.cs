@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4, 11 (Exit), 15-17: the menus, the credits and the saved progress.
+// The menus, the credits and the saved progress.
 public class MenuTests : PlayerTest {
 	[Fact]
 	public void StartCopiesTheSettingsAndShowsTheLanguageMenu(){

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12-13: Survival and SearchExtreme, each unlocked in the save file.
+// Survival and SearchExtreme, each unlocked in the save file.
 public class SurvivalSearchTests : PlayerTest {
 	void OpenSurvival(){
 		Start(doc => Set(doc, "//Modes/SurvivalMode/@unlocked", "true"));
