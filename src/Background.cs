@@ -46,7 +46,7 @@ public class Background : MonoBehaviour {
 		background.transform.localPosition = new Vector3(0,0,-10);
 		// The inset covers the whole screen as measured once at start, so later resolution changes
 		// are not followed.
-		background.AddComponent<GUITexture>().pixelInset = new Rect(0,0, (float)sizeWidth, (float)sizeHeight);
+		background.AddComponent<GUITexture>().pixelInset = new Rect(0,0, sizeWidth, sizeHeight);
 		background.guiTexture.texture = Resources.Load("Textures/MenuBackground") as Texture2D;
 		
 		music.Play ();

@@ -314,7 +314,7 @@ public class Configuration : MonoBehaviour
 			xmlNodeInfo = xmlVisualMemory.SelectSingleNode("//Sceneries/"+scene+"/"+mode);
 			// Survival and SearchExtreme results come from the static fields, not the file;
 			// BestScore here is the best read when the level started.
-			myDictionary.Add("Time",Mathf.RoundToInt(time).ToString());
+			myDictionary.Add("Time",time.ToString());
 			myDictionary.Add("Pieces",pieces.ToString());
 			myDictionary.Add("BestScore",bestScore.ToString());
 		}

@@ -46,8 +46,6 @@ public class Menu : MonoBehaviour
 		buttonExit.guiText.pixelOffset = new Vector2(buttonExit.guiTexture.pixelInset.x + buttonExit.guiTexture.pixelInset.width/2,buttonExit.guiTexture.pixelInset.y + buttonExit.guiTexture.pixelInset.height/2);
 				
 		buttonExit.guiTexture.texture = texture;
-		Color auxColor=buttonExit.guiTexture.color;
-		buttonExit.guiTexture.color = auxColor;
 		buttonExit.guiText.font = myFont;
 		buttonExit.guiText.text = lang;
 	}
@@ -86,7 +84,7 @@ public class Menu : MonoBehaviour
 		back.transform.localScale = Vector3.zero;
 		back.AddComponent<GUITexture>();
 		back.guiTexture.texture = Resources.Load("Textures/Help1") as Texture2D;
-		back.guiTexture.pixelInset = new Rect(0,0, (float) Screen.width,(float) Screen.height);
+		back.guiTexture.pixelInset = new Rect(0,0, Screen.width, Screen.height);
 		
 	}
 	//Get porcentage from size.

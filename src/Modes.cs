@@ -138,7 +138,7 @@ public class Modes : MonoBehaviour {
 					int percentage = 100 * Configuration.myPieces / Configuration.pieces;
 					if(Configuration.mode == "Normal") {
 
-						Configuration.myScore += Mathf.RoundToInt(percentage);
+						Configuration.myScore += percentage;
 						if(percentage == 100) {
 
 							Menu.createMenuResult(true, "Perfect");
