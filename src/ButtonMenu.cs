@@ -220,10 +220,10 @@ public class ButtonMenu : MonoBehaviour {
 		DestroyImmediate(GameObject.Find("menuBackground"));
 		DestroyImmediate(GameObject.Find("menuGradient"));
 		// The int overload of Random.Range excludes 20, so Figure1 to Figure19 are loaded.
-		GameObject loadingTag = (GameObject) Instantiate(Resources.Load("Figures/Figure"+UnityEngine.Random.Range(1,20).ToString()));
-		loadingTag.AddComponent<AutoRotate>();
-		loadingTag.transform.position = new Vector3(0,1.5f,0);
-		loadingTag.renderer.material = myfigures;
+		GameObject loadingFigure = (GameObject) Instantiate(Resources.Load("Figures/Figure"+UnityEngine.Random.Range(1,20).ToString()));
+		loadingFigure.AddComponent<AutoRotate>();
+		loadingFigure.transform.position = new Vector3(0,1.5f,0);
+		loadingFigure.renderer.material = myfigures;
 		
 		GameObject text = new GameObject();
 		text.AddComponent<GUIText>();

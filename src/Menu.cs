@@ -52,22 +52,22 @@ public class Menu : MonoBehaviour
 	//Create menu for see result of level.
 	public static void createMenuResult(bool type, string textResult){
 
-		GameObject buttonExit = new GameObject("textResult");
+		GameObject result = new GameObject("textResult");
 		
-		buttonExit.transform.localScale = Vector3.zero;
-		buttonExit.AddComponent<GUIText>();
+		result.transform.localScale = Vector3.zero;
+		result.AddComponent<GUIText>();
 		
-		buttonExit.AddComponent<GUITexture>();
+		result.AddComponent<GUITexture>();
 		texture = Resources.Load ("Textures/barObjetive") as Texture2D;
-		buttonExit.guiTexture.texture = texture;
-		buttonExit.guiTexture.pixelInset = new Rect(percentageValue(sizeWidth,4.5f),sizeHeight/2 + percentageValue(sizeWidth,11.5f), percentageValue(sizeWidth,45f), percentageValue(sizeHeight,12f));
-		buttonExit.guiText.pixelOffset = new Vector2(buttonExit.guiTexture.pixelInset.x + buttonExit.guiTexture.pixelInset.width/2,buttonExit.guiTexture.pixelInset.y + buttonExit.guiTexture.pixelInset.height/2);
-		buttonExit.guiText.font = myFont;
-		buttonExit.tag = "Button";
-		buttonExit.transform.localScale = Vector3.zero;
-		buttonExit.guiText.anchor=TextAnchor.MiddleCenter;
-		buttonExit.guiText.alignment=TextAlignment.Center;
-		buttonExit.guiText.text = Configuration.GetValueLanguage(textResult);
+		result.guiTexture.texture = texture;
+		result.guiTexture.pixelInset = new Rect(percentageValue(sizeWidth,4.5f),sizeHeight/2 + percentageValue(sizeWidth,11.5f), percentageValue(sizeWidth,45f), percentageValue(sizeHeight,12f));
+		result.guiText.pixelOffset = new Vector2(result.guiTexture.pixelInset.x + result.guiTexture.pixelInset.width/2,result.guiTexture.pixelInset.y + result.guiTexture.pixelInset.height/2);
+		result.guiText.font = myFont;
+		result.tag = "Button";
+		result.transform.localScale = Vector3.zero;
+		result.guiText.anchor=TextAnchor.MiddleCenter;
+		result.guiText.alignment=TextAlignment.Center;
+		result.guiText.text = Configuration.GetValueLanguage(textResult);
 		
 	}
 	//Generate help menu.
@@ -283,22 +283,22 @@ public class Menu : MonoBehaviour
 			buttonStat.guiText.text = Configuration.GetValueLanguage(key)+value;
 			i++;
 		}
-		GameObject buttonReady = new GameObject("buttonStart");
+		GameObject buttonStart = new GameObject("buttonStart");
 		
-		buttonReady.AddComponent<ButtonMenu>();
-		buttonReady.tag = "Button";
-		buttonReady.transform.localScale = Vector3.zero;
-		buttonReady.AddComponent<GUIText>();
-		buttonReady.AddComponent<GUITexture>();
-		buttonReady.guiText.anchor=TextAnchor.MiddleCenter;
-		buttonReady.guiText.alignment=TextAlignment.Center;
+		buttonStart.AddComponent<ButtonMenu>();
+		buttonStart.tag = "Button";
+		buttonStart.transform.localScale = Vector3.zero;
+		buttonStart.AddComponent<GUIText>();
+		buttonStart.AddComponent<GUITexture>();
+		buttonStart.guiText.anchor=TextAnchor.MiddleCenter;
+		buttonStart.guiText.alignment=TextAlignment.Center;
 		texture = Resources.Load ("Textures/buttonOrangeWhite") as Texture2D;
-		buttonReady.guiTexture.pixelInset = new Rect(percentageValue(sizeWidth,4.5f),sizeHeight/2 - percentageValue(sizeHeight,20f)/2, percentageValue(sizeWidth,45f), percentageValue(sizeHeight,20f));
-		buttonReady.guiText.pixelOffset = new Vector2(buttonReady.guiTexture.pixelInset.x + buttonReady.guiTexture.pixelInset.width/2,buttonReady.guiTexture.pixelInset.y + buttonReady.guiTexture.pixelInset.height/2);
+		buttonStart.guiTexture.pixelInset = new Rect(percentageValue(sizeWidth,4.5f),sizeHeight/2 - percentageValue(sizeHeight,20f)/2, percentageValue(sizeWidth,45f), percentageValue(sizeHeight,20f));
+		buttonStart.guiText.pixelOffset = new Vector2(buttonStart.guiTexture.pixelInset.x + buttonStart.guiTexture.pixelInset.width/2,buttonStart.guiTexture.pixelInset.y + buttonStart.guiTexture.pixelInset.height/2);
 		
-		buttonReady.guiTexture.texture = texture;
-		buttonReady.guiText.font = myFont;
-		buttonReady.guiText.text = Configuration.GetValueLanguage("Start");
+		buttonStart.guiTexture.texture = texture;
+		buttonStart.guiText.font = myFont;
+		buttonStart.guiText.text = Configuration.GetValueLanguage("Start");
 		
 	}
 	public static void createGradient(){
@@ -420,15 +420,15 @@ public class Menu : MonoBehaviour
 		
 		
 		
-		Dictionary<String, String> i= Configuration.GetLevels();
+		Dictionary<String, String> levels= Configuration.GetLevels();
 		int j = 0;
 		String value;
 		string key;
-		for (Dictionary<string, string>.KeyCollection.Enumerator enu = i.Keys.GetEnumerator(); enu.MoveNext(); j++) {
+		for (Dictionary<string, string>.KeyCollection.Enumerator enu = levels.Keys.GetEnumerator(); enu.MoveNext(); j++) {
 			          
 			key = enu.Current;
 			
-			i.TryGetValue(key, out value);
+			levels.TryGetValue(key, out value);
 			
 		
 		
@@ -549,16 +549,16 @@ public class Menu : MonoBehaviour
 		float sizeXButton = percentageValue(sizeWidth,40f);
 		float sizeYButton = percentageValue(sizeHeight,15f);
 		
-		Dictionary<String, String> i= Configuration.GetModes();		
+		Dictionary<String, String> modes= Configuration.GetModes();		
 		int j=0;	
 		String value;
 		string key;
 		
-		for (Dictionary<string, string>.KeyCollection.Enumerator enu = i.Keys.GetEnumerator(); enu.MoveNext(); j++) {
+		for (Dictionary<string, string>.KeyCollection.Enumerator enu = modes.Keys.GetEnumerator(); enu.MoveNext(); j++) {
 			
 			key = enu.Current;
 			
-			i.TryGetValue(key, out value);
+			modes.TryGetValue(key, out value);
 			
 			GameObject button = new GameObject("button" +key);
 			button.tag = "Button";
@@ -591,15 +591,15 @@ public class Menu : MonoBehaviour
 			
 		}
 		
-		GameObject returnCursorButton = new GameObject("buttonReturnLevel");
-		returnCursorButton.AddComponent<ButtonMenu>();
-		returnCursorButton.tag = "Button";
-		returnCursorButton.transform.localScale = Vector3.zero;
-		returnCursorButton.AddComponent<GUITexture>();
+		GameObject returnButton = new GameObject("buttonReturnLevel");
+		returnButton.AddComponent<ButtonMenu>();
+		returnButton.tag = "Button";
+		returnButton.transform.localScale = Vector3.zero;
+		returnButton.AddComponent<GUITexture>();
 		texture = Resources.Load("Textures/buttonReturnWhite") as Texture2D;
 		
-		returnCursorButton.guiTexture.pixelInset = new Rect(sizeWidth-sizeExit,0, sizeExit, sizeExit);
-		returnCursorButton.guiTexture.texture = texture;
+		returnButton.guiTexture.pixelInset = new Rect(sizeWidth-sizeExit,0, sizeExit, sizeExit);
+		returnButton.guiTexture.texture = texture;
 		
 		
 		createExit (Configuration.GetValueLanguage("Exit"));
